@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RotateCamera : MonoBehaviour {
+	
+	public Transform RotationCenter;
+	public float speed = 5;
+	
+	void Update () {
+		// Orbits about world up through RotationCenter, speed degrees per second.
+		transform.RotateAround (RotationCenter.position,  Vector3.up, speed * Time.deltaTime);
+		
+	}
+	
+
+
+}
