@@ -77,7 +77,7 @@ public class SimpleGUI : MonoBehaviour
     float carSpeed;
     int InitialAngle;
 
-    CamSmoothFollow camfollow, maincamfollow;
+    SmoothFollowCSharp camfollow, maincamfollow;
     CarMain carmain_Script;
     public GameObject playerposText;
     shakerJS shakeCam;
@@ -458,8 +458,8 @@ public class SimpleGUI : MonoBehaviour
 
         camcontrol = Camera.main.GetComponent<CameraControl>();
 
-        camfollow = MapCamera.GetComponent<CamSmoothFollow>();
-        maincamfollow = Camera.main.GetComponent<CamSmoothFollow>();
+        camfollow = MapCamera.GetComponent<SmoothFollowCSharp>();
+        maincamfollow = Camera.main.GetComponent<SmoothFollowCSharp>();
         carmain_Script = GameObject.Find("Main").GetComponent<CarMain>();
         shakeCam = Camera.main.GetComponent<shakerJS>();
 

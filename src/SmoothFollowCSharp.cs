@@ -14,6 +14,7 @@ public class SmoothFollowCSharp : MonoBehaviour
     public float height = 5.0f;
     public float heightDamping = 2.0f;
     public float rotationDamping = 3.0f;
+    public bool ispause;
 
     void Start()
     {
@@ -29,7 +30,7 @@ public class SmoothFollowCSharp : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        if (!target)
+        if (!target || ispause)
             return;
 
         // Calculate the current rotation angles
