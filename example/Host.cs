@@ -18,10 +18,18 @@ public static class Host
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	/// <summary>One command, as the README lists them; false when it is not understood.</summary>
+	/// <summary>One command, as the README lists them; false when it is not understood. A scene that it
+	/// loaded gets its first frame, so that its scripts have started.</summary>
 	public static bool Command(string line)
 	{
-		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		int scene = Application.loadedLevel;
+		bool understood = Run(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+		if (scene != Application.loadedLevel) Engine.Step();
+		return understood;
+	}
+
+	static bool Run(string[] w)
+	{
 		switch (w.Length == 0 ? "" : w[0]) {
 		case "click":
 			if (w.Length < 2) return false;

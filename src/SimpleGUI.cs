@@ -800,7 +800,7 @@ public class SimpleGUI : MonoBehaviour
         if (PlayerPrefs.GetString("MusicOn") == "False")
         {
 
-            bgMusic.audio.Play();
+            bgMusic.audio.Stop();
 
         }
 

@@ -11,15 +11,12 @@ public abstract class Play
 {
 	readonly StringWriter output = new StringWriter();
 
-	protected Play()
+	protected Play() { Console.SetOut(output); }
+
+	/// <summary>A fresh start of the scene, after the PlayerPrefs given as key=value.</summary>
+	protected static void Start(string scene, params string[] prefs)
 	{
 		Engine.Reset();
-		Console.SetOut(output);
-	}
-
-	/// <summary>The scene, after the PlayerPrefs given as key=value.</summary>
-	protected void Start(string scene, params string[] prefs)
-	{
 		foreach (string pref in prefs) PlayerPrefs.SetString(pref.Split('=')[0], pref.Split('=')[1]);
 		Host.Start(scene);
 	}
@@ -32,6 +29,8 @@ public abstract class Play
 	protected string Printed { get { return output.ToString(); } }
 	protected static string Pref(string key) { return PlayerPrefs.GetString(key); }
 	protected static GameObject Obj(string name) { return Engine.Objects().Find(o => o.name == name); }
-	protected static bool On(string name) { return Obj(name).activeInHierarchy; }
+	protected static bool On(string name) { return Obj(name).activeSelf; }
 	protected static T Script<T>() where T : Component { return Engine.Objects().Find(o => o.GetComponent<T>() != null).GetComponent<T>(); }
+	protected static string Scene { get { return Application.loadedLevelName; } }
+	protected static void Near(float expected, float actual, float within = 0.01f) { Assert.InRange(actual, expected - within, expected + within); }
 }
