@@ -16,7 +16,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		/// <summary>How many one-shot sounds were asked for.</summary>
 		public int oneShots;
@@ -30,7 +29,7 @@ namespace UnityEngine
 		public static float volume = 1;
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class AnimationState
 	{

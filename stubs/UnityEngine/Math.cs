@@ -12,8 +12,6 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ")"; }
 	}
 
 	public struct Vector3
@@ -31,9 +29,7 @@ namespace UnityEngine
 		public static float Dot(Vector3 a, Vector3 b) { return N.Vector3.Dot(a.n, b.n); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.n + b.n); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.n - b.n); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.n); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.n * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.n * d); }
 		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
 	}
 

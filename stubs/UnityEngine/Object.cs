@@ -13,18 +13,9 @@ namespace UnityEngine
 		/// <summary>False when null or destroyed, as `if (!target)` needs.</summary>
 		public static implicit operator bool(Object o) { return o is not null && !o.destroyed; }
 
-		public static void Destroy(Object obj)
-		{
-			GameObject go = obj as GameObject;
-			if (go != null) Engine.Destroy(go);
-			else if (obj != null) obj.destroyed = true;
-		}
-		public static void DontDestroyOnLoad(Object target)
-		{
-			Component c = target as Component;
-			GameObject go = c != null ? c.gameObject : target as GameObject;
-			go.transform.root.gameObject.kept = true;
-		}
+		/// <summary>The scripts destroy only game objects.</summary>
+		public static void Destroy(Object obj) { Engine.Destroy((GameObject)obj); }
+		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).transform.root.gameObject.kept = true; }
 	}
 
 	public sealed class GameObject : Object

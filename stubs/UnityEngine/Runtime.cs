@@ -26,7 +26,7 @@ namespace UnityEngine
 		public const int NeverSleep = -1;
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsEditor, Android }
 
 	public static class Application
 	{
@@ -82,8 +82,8 @@ namespace UnityEngine
 		public static Dictionary<string, string> Values() { return new Dictionary<string, string>(values); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None, Escape }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
