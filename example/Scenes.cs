@@ -21,11 +21,18 @@ public static class Scenes
 		go.SetActive(active);
 		return go;
 	}
-	static GameObject Obj(string name, float x, float y, float z, GameObject parent = null)
+	static GameObject Obj(string name, float x, float y, float z)
 	{
-		GameObject go = Obj(name, parent);
+		GameObject go = Obj(name);
 		go.transform.position = new Vector3(x, y, z);
 		return go;
+	}
+	static GameObject MainCamera(float x, float y, float z)
+	{
+		GameObject cam = Obj("Main Camera", x, y, z);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		return cam;
 	}
 	static Text Label(string name, GameObject parent = null, bool active = true) { return Obj(name, parent, active).AddComponent<Text>(); }
 	static Image Picture(string name, GameObject parent = null, bool active = true) { return Obj(name, parent, active).AddComponent<Image>(); }
@@ -45,9 +52,7 @@ public static class Scenes
 
 	static void MainMenuScene()
 	{
-		GameObject cam = Obj("Main Camera", 0, 3, -12);
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		GameObject cam = MainCamera(0, 3, -12);
 		cam.AddComponent<RotateCamera>().RotationCenter = Obj("RotationCenter").transform;
 
 		GameObject canvas = Obj("Canvas");
@@ -93,9 +98,7 @@ public static class Scenes
 
 	static void CarSelectionScene()
 	{
-		GameObject cam = Sound(Obj("Main Camera", 295, 2, -8));
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		GameObject cam = Sound(MainCamera(295, 2, -8));
 		cam.AddComponent<SmoothMouseLook>().Look_At = Obj("CarPlatform", 295, 0, 0).transform;
 
 		CarSelection shop = Sound(Obj("CarSelection")).AddComponent<CarSelection>();
@@ -179,9 +182,7 @@ public static class Scenes
 		body.AddComponent<MeshRenderer>().materials = new Material[6];
 		Obj("Main").AddComponent<CarMain>();
 
-		GameObject cam = Obj("Main Camera", 0, 2, -5);
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		GameObject cam = MainCamera(0, 2, -5);
 		cam.AddComponent<SmoothFollowCSharp>();
 		cam.AddComponent<CameraControl>().cameras = new[] { Obj("ChaseView", cam), Obj("BumperView", cam, false), Obj("TopView", cam, false) };
 		cam.AddComponent<shakerJS>();
