@@ -1,5 +1,7 @@
 // Stand-in for the player vehicle's physics: once enabled, and unless the controls are locked, it
 // drives the car straight ahead, gaining the saved acceleration each second up to the saved top speed.
+// A nitro boost (carBoost) lasts 2 s: twice the acceleration, up to 1.5 times the top speed. A crash
+// into another car (a collider with a Rigidbody) costs 25 health; at 0 or less the car is a wreck.
 using UnityEngine;
 
 public class CarControl : MonoBehaviour
@@ -8,7 +10,7 @@ public class CarControl : MonoBehaviour
 	public static int switchCounter;
 	public float currentHealth = 100;
 	public float distanceTravelled;
-	float acceleration, maxSpeed;
+	float acceleration, maxSpeed, boostTime;
 
 	void Start()
 	{
@@ -21,9 +23,20 @@ public class CarControl : MonoBehaviour
 	void Update()
 	{
 		if (CarMain.stopContols) return;
-		float speed = Mathf.Clamp(Vector3.Dot(rigidbody.velocity, transform.forward) + acceleration * Time.deltaTime, 0, maxSpeed);
+		if (carBoost) boostTime += Time.deltaTime;
+		if (boostTime >= 2) carBoost = false;
+		if (!carBoost) boostTime = 0;
+		float gain = carBoost ? 2 * acceleration : acceleration, top = carBoost ? 1.5f * maxSpeed : maxSpeed;
+		float speed = Mathf.Clamp(Vector3.Dot(rigidbody.velocity, transform.forward) + gain * Time.deltaTime, 0, top);
 		rigidbody.velocity = transform.forward * speed;
 		transform.position += rigidbody.velocity * Time.deltaTime;
 		distanceTravelled += speed * Time.deltaTime;
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (!other.rigidbody) return;
+		currentHealth -= 25;
+		if (currentHealth <= 0) GetComponent<frictionEffect>().wreck = true;
 	}
 }

@@ -10,11 +10,12 @@ public class CarMain : MonoBehaviour
 		stopContols = false;
 	}
 
-	/// <summary>Stands the playerControl car upright where it is, keeping its heading, and stops it.</summary>
+	/// <summary>Stands the playerControl car upright where it is, keeping its heading, and stops it; that ends a wreck.</summary>
 	public void Reset()
 	{
 		GameObject car = GameObject.FindGameObjectWithTag("playerControl");
 		car.transform.rotation = Quaternion.Euler(0, car.transform.eulerAngles.y, 0);
 		car.rigidbody.velocity = Vector3.zero;
+		car.GetComponent<frictionEffect>().wreck = false;
 	}
 }

@@ -61,16 +61,24 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R3_NitroTouchBoosts()
+	public void R3_NitroBoostsForTwoSecondsAndCrashesWreck()
 	{
 		Race();
-		Do("wait 3", "touch 1100 50");
+		Do("wait 7", "touch 1100 50");
 		Assert.Equal(2, frictionEffect.nitroCount);
 		Assert.True(On("boostImage") && Script<MotionBlur>().enabled);
 		Assert.Equal(8f, Camera.main.GetComponent<SmoothFollowCSharp>().distance);
-		Script<frictionEffect>().wreck = true;
-		Do("wait 0.1");
+		Do("wait 1");
+		Assert.InRange(Obj("Player").rigidbody.velocity.magnitude, 40, 45);
+		Do("wait 1");
+		Assert.False(On("boostImage") || Script<MotionBlur>().enabled);
+		Assert.Equal(30f, Obj("Player").rigidbody.velocity.magnitude);
+		Do("trigger Player Opponent1", "trigger Player Checkpoint1", "trigger Player Opponent2", "trigger Player Opponent3");
+		Assert.Empty(GUI.drawn);
+		Do("trigger Player Opponent1");
 		Assert.Equal(0.5f, GUI.drawn[0].color.r);
+		Do("click ResetButton");
+		Assert.Empty(GUI.drawn);
 	}
 
 	[Fact]
@@ -142,9 +150,7 @@ public class RaceTests : Play
 	public void Mission3IsLostOnDamage()
 	{
 		Race("Mission=3");
-		Do("wait 5");
-		Script<CarControl>().currentHealth = 90;
-		Do("trigger Opponent1 Checkpoint1", "trigger Player Finish");
+		Do("wait 5", "trigger Player Opponent1", "trigger Opponent1 Checkpoint1", "trigger Player Finish");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(On("levelFailPanel"));
 		Assert.Contains("Game Over", Printed);
