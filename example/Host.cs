@@ -19,12 +19,12 @@ public static class Host
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	/// <summary>One command, as the README lists them; false when it is not understood. A scene that it
-	/// loaded gets its first frame, so that its scripts have started.</summary>
+	/// loaded (or reloaded) gets its first frame, so that its scripts have started.</summary>
 	public static bool Command(string line)
 	{
-		int scene = Application.loadedLevel;
+		int loads = Engine.loads;
 		bool understood = Run(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
-		if (scene != Application.loadedLevel) Engine.Step();
+		if (loads != Engine.loads) Engine.Step();
 		return understood;
 	}
 

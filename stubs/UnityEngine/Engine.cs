@@ -20,6 +20,8 @@ namespace UnityEngine
 		/// <summary>Scaled time, which Invoke and WaitForSeconds count.</summary>
 		internal static double time;
 		public static int frame;
+		/// <summary>How many scenes have loaded, reloads too.</summary>
+		public static int loads;
 		public static bool quitRequested;
 
 		public const float FrameTime = 1 / 60f;
@@ -112,6 +114,7 @@ namespace UnityEngine
 		public static void Load(int index)
 		{
 			pendingLoad = -1;
+			loads++;
 			foreach (GameObject go in objects.ToArray()) if (!go.transform.root.gameObject.kept) Destroy(go);
 			invokes.RemoveAll(c => c.target.destroyed);
 			coroutines.RemoveAll(c => c.owner.destroyed);
@@ -137,6 +140,7 @@ namespace UnityEngine
 		{
 			frame++;
 			time += Time.deltaTime;
+			foreach (AsyncOperation op in loading) if (frame > op.asked) op.progress = 0.9f;
 			foreach (Behaviour b in Live()) Begin(b);
 			invokes.Sort((a, b) => a.due.CompareTo(b.due));
 			foreach (Call c in invokes.ToArray()) {
@@ -162,7 +166,6 @@ namespace UnityEngine
 					op.progress = 1;
 					pendingLoad = op.scene;
 				}
-				else if (frame > op.asked) op.progress = 0.9f;
 			}
 			if (pendingLoad >= 0) Load(pendingLoad);
 		}
