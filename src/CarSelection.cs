@@ -382,6 +382,9 @@ public class CarSelection : MonoBehaviour {
 	public void Level1(){
 		startBtn.SetActive(true);
 		disableStartbtn.SetActive(false);
+		text_level1.SetActive(true);
+		text_level2.SetActive(false);
+		text_level3.SetActive(false);
 		PlayerPrefs.SetInt("Mission", 1);
 		PlayerPrefs.Save();
 	}
@@ -396,6 +399,7 @@ public class CarSelection : MonoBehaviour {
 			lockedLevel2.SetActive(false);
 			text_level1.SetActive(false);
 			text_level2.SetActive(true);
+			text_level3.SetActive(false);
 			PlayerPrefs.SetInt("Mission", 2);
 			PlayerPrefs.Save();
 		}

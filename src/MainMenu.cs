@@ -289,6 +289,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	// car selection
 	public void carSelection(){
+		if(loading) return;
 		// Blocks Escape handling from here on, so no panel opens during the load.
 		loading = true;
 		progress_bar.SetActive(true);

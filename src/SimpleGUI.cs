@@ -524,8 +524,9 @@ public class SimpleGUI : MonoBehaviour
         if (carcontrol_Script.currentHealth <= 99 && PlayerPrefs.GetInt("Mission") == 3)
         {
 
-            if(playerScript.lapFinished)
+            if(playerScript.lapFinished && showOnce)
             {
+                showOnce = false;
                 print("Game Over");
                 GameOver();
             }
@@ -575,12 +576,7 @@ public class SimpleGUI : MonoBehaviour
         // Place counts 1 plus one for each opponent ahead. An opponent is ahead if it is on a
         // higher checkpoint, or on the same one with the player behind it. For example, one car a
         // checkpoint ahead and one just in front on the same checkpoint gives place 3.
-        if (playerScript.checkPoint != 6)
-        {
-
-            position = 1;
-
-        }
+        position = 1;
 
 
         if (playerScript.checkPoint != allCars[0].checkPoint)

@@ -154,7 +154,7 @@ public class SmoothMouseLook : MonoBehaviour
 
 
 
-            myTransform.position = originalPosition + new Vector3(-MoveX_new, -MoveY_new, 0f);
+            myTransform.localPosition = originalPosition + new Vector3(-MoveX_new, -MoveY_new, 0f);
 
             transform.LookAt(Look_At);
         }

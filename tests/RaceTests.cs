@@ -58,6 +58,9 @@ public class RaceTests : Play
 		Race();
 		Do("trigger Player Checkpoint1", "trigger Opponent1 Checkpoint1", "trigger Opponent2 Checkpoint1", "trigger Opponent2 Checkpoint2");
 		Assert.Equal("3", Label("playerpos"));
+		for (int i = 1; i < 6; i++) Do("trigger Player Checkpoint1", "trigger Opponent2 Checkpoint1");
+		Do("wait 0.1");
+		Assert.Equal("2", Label("playerpos"));
 	}
 
 	[Fact]
@@ -150,9 +153,10 @@ public class RaceTests : Play
 	public void Mission3IsLostOnDamage()
 	{
 		Race("Mission=3");
-		Do("wait 5", "trigger Player Opponent1", "trigger Opponent1 Checkpoint1", "trigger Player Finish");
+		Do("wait 5", "trigger Player Opponent1", "trigger Opponent1 Checkpoint1", "trigger Player Finish", "wait 0.1");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(On("levelFailPanel"));
+		Assert.Equal(Printed.IndexOf("Game Over"), Printed.LastIndexOf("Game Over"));
 		Assert.Contains("Game Over", Printed);
 	}
 
